@@ -93,7 +93,7 @@ public class ArcadeModeManager : MonoBehaviour {
 		// Picks the first rank whose levelID is below the current level, so
 		// NINJALEVELS.ninjaLevels must be ordered from highest levelID down. If no rank matches,
 		// playerNinjaLevelID stays 0.
-		for (int i = 0; i < NINJALEVELS.ninjaLevels.Count; i++) 
+		for (int i = 0; i < NINJALEVELS.ninjaLevels.Length; i++) 
 		{
 			if (levelNumber > NINJALEVELS.ninjaLevels [i].levelID) 
 			{
