@@ -97,8 +97,7 @@ public class JobTests
 		Assert.Equal(2, PlayerPrefs.GetInt("CurrentLevel"));
 		Assert.Equal(PlayerPrefs.GetString("LongestWord"), Play.Text("StatsLongestWord"));
 		Assert.Equal(5, Play.Text("StatsLongestWord").Length);
-		Assert.Equal("LEVELCOMPLETE", string.Concat(manager.introOutroLevelText.Cast<Transform>().Concat(manager.introOutroLevelNumberAndFinishText.Cast<Transform>())
-			.Select(t => t.GetChild(0).GetComponent<Text>().text)));
+		Assert.Equal("LEVELCOMPLETE", Play.Tiles(manager.introOutroLevelText, manager.introOutroLevelNumberAndFinishText));
 		Play.Get<Button>("Continue").Click();
 		Assert.True(Play.Until(() => Host.loadedScene == 2, 2));
 	}
@@ -143,8 +142,7 @@ public class JobTests
 		player.slice = "right";
 		Assert.True(Play.Until(() => Play.Find("Stats") != null, 200));
 		Assert.Equal("Time Left: 0:00", manager.wordCounter.text);
-		Assert.Equal("GAMEOVER", string.Concat(manager.introOutroLevelText.Cast<Transform>().Concat(manager.introOutroLevelNumberAndFinishText.Cast<Transform>())
-			.Take(8).Select(t => t.GetChild(0).GetComponent<Text>().text)));
+		Assert.StartsWith("GAMEOVER", Play.Tiles(manager.introOutroLevelText, manager.introOutroLevelNumberAndFinishText));
 		Assert.Equal(Play.Text("StatsScore"), PlayerPrefs.GetInt("HSMHighScore").ToString());
 		Assert.Equal(Play.Text("StatsScore"), Play.Text("StatsHighScore"));
 		Assert.True(int.Parse(Play.Text("StatsScore")) > score);

@@ -15,7 +15,7 @@ static class Play
 
 	static Play()
 	{
-		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), "tests-PlayerPrefs-" + Environment.ProcessId + ".txt"));
+		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt"));
 		Scenes.Register();
 	}
 
@@ -52,6 +52,9 @@ static class Play
 	public static string Text(string name) => GameObject.Find(name)?.GetComponent<Text>()?.text;
 
 	public static T Get<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
+
+	// The letters on the intro and outro tiles, in order.
+	public static string Tiles(Transform first, Transform second) => string.Concat(first.Cast<Transform>().Concat(second.Cast<Transform>()).Select(t => t.GetChild(0).GetComponent<Text>().text));
 
 	public static Color[] Colors(GameObject parent) => parent.transform.Cast<Transform>().Select(t => t.GetComponent<Image>().color).ToArray();
 }
