@@ -1,4 +1,5 @@
 // One short test a job, through the example's scenes as the program joins them.
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -7,7 +8,7 @@ using Xunit;
 
 public class JobTests
 {
-	static string Word(System.Collections.Generic.List<GameObject> tiles)
+	static string Word(List<GameObject> tiles)
 	{
 		return string.Concat(tiles.Where(t => t.activeInHierarchy).Select(t => t.transform.GetChild(0).GetComponent<Text>().text));
 	}

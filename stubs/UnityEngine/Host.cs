@@ -279,7 +279,7 @@ namespace UnityEngine
 			Print("exception " + e.GetType().Name + ": " + e.Message);
 		}
 
-		public static void Print(string line)
+		internal static void Print(string line)
 		{
 			output.WriteLine(time.ToString("0.00", CultureInfo.InvariantCulture).PadLeft(7) + "  " + line.Replace("\n", "\\n"));
 		}

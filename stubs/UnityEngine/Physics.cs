@@ -8,10 +8,7 @@ namespace UnityEngine
 {
 	public enum ForceMode
 	{
-		Force,
-		Acceleration,
-		Impulse,
-		VelocityChange
+		Impulse
 	}
 
 	public class Rigidbody : Component
@@ -54,14 +51,8 @@ namespace UnityEngine
 
 	public struct Ray
 	{
+		// Along +z, as the camera looks.
 		public Vector3 origin;
-		public Vector3 direction;
-
-		public Ray(Vector3 origin, Vector3 direction)
-		{
-			this.origin = origin;
-			this.direction = direction;
-		}
 	}
 
 	public struct RaycastHit
@@ -161,9 +152,7 @@ namespace UnityEngine
 	// An orthographic view of fixed pixel size, looking along +z from the camera's position.
 	public class Camera : Component
 	{
-		public int pixelWidth => 1280;
-		public int pixelHeight => 720;
-		public float orthographicSize = 9;
+		const float pixelWidth = 1280, pixelHeight = 720, orthographicSize = 9;
 
 		public static Camera main
 		{
@@ -180,7 +169,7 @@ namespace UnityEngine
 			}
 		}
 
-		float PixelsPerUnit => pixelHeight / (2 * orthographicSize);
+		const float PixelsPerUnit = pixelHeight / (2 * orthographicSize);
 
 		public Vector3 ScreenToWorldPoint(Vector3 position)
 		{
@@ -196,7 +185,7 @@ namespace UnityEngine
 
 		public Ray ScreenPointToRay(Vector3 position)
 		{
-			return new Ray(ScreenToWorldPoint(new Vector3(position.x, position.y, 0)), new Vector3(0, 0, 1));
+			return new Ray { origin = ScreenToWorldPoint(new Vector3(position.x, position.y, 0)) };
 		}
 	}
 }

@@ -16,7 +16,6 @@ namespace UnityEngine
 
 		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
 		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-		public override string ToString() => "(" + x + ", " + y + ")";
 	}
 
 	public struct Vector3
@@ -33,7 +32,6 @@ namespace UnityEngine
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-		public override string ToString() => "(" + x + ", " + y + ", " + z + ")";
 	}
 
 	// Kept as Euler angles: src/ only sets rotations from angles and reads them back.
@@ -69,7 +67,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime => Host.step;
-		public static float time => (float)Host.time;
 	}
 
 	public static class Mathf
