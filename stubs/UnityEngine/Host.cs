@@ -284,7 +284,8 @@ namespace UnityEngine
 			output.WriteLine(time.ToString("0.00", CultureInfo.InvariantCulture).PadLeft(7) + "  " + line.Replace("\n", "\\n"));
 		}
 
-		// The screen: a Text or TextMesh that comes into view, or changes its text while in view.
+		// The screen: a Text or TextMesh that comes into view, or changes its text while in view; an
+		// empty text prints nothing.
 		static void Render()
 		{
 			var inView = new HashSet<Component>();
