@@ -19,6 +19,7 @@ static class Play
 		Scenes.Register();
 	}
 
+	// A seed gives the same words and firing order each run: the tests pick seeds whose words they need.
 	public static Player Start(int scene, int seed = 1, string slice = "none", params (string key, int value)[] prefs)
 	{
 		PlayerPrefs.DeleteAll();
