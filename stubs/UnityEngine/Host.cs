@@ -6,7 +6,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -19,8 +18,8 @@ namespace UnityEngine
 		public static Action beforeFrame;
 		public static int loadedScene { get; private set; } = -1;
 
-		internal static int frameCount;
-		internal static readonly List<Object> destroyQueue = new List<Object>();
+		static int frameCount;
+		internal static readonly List<GameObject> destroyQueue = new List<GameObject>();
 		static readonly List<Routine> routines = new List<Routine>();
 		static readonly Dictionary<Component, string> shown = new Dictionary<Component, string>();
 		static int pendingScene = -1;
@@ -105,17 +104,9 @@ namespace UnityEngine
 				}
 			}
 			routines.RemoveAll(routine => routine.done);
-			foreach (Object obj in destroyQueue.ToArray())
+			foreach (GameObject go in destroyQueue.ToArray())
 			{
-				if (obj is GameObject go)
-				{
-					Kill(go);
-				}
-				else if (obj is Component component)
-				{
-					component.destroyed = true;
-					component.gameObject.components.Remove(component);
-				}
+				Kill(go);
 			}
 			destroyQueue.Clear();
 			Render();
@@ -272,10 +263,6 @@ namespace UnityEngine
 		// A script's exception is printed and the loop goes on, as in Unity's player.
 		internal static void Report(Exception e)
 		{
-			if (e is TargetInvocationException && e.InnerException != null)
-			{
-				e = e.InnerException;
-			}
 			Print("exception " + e.GetType().Name + ": " + e.Message);
 		}
 

@@ -93,8 +93,8 @@ namespace UnityEngine
 			return copy;
 		}
 
-		// Takes effect at the end of the frame.
-		public static void Destroy(Object obj)
+		// Takes effect at the end of the frame; src/ destroys only GameObjects.
+		public static void Destroy(GameObject obj)
 		{
 			if (obj != null)
 			{
