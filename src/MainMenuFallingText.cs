@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// A menu letter that falls under gravity. Once it is below resetAtPos, it is moved back above the
-/// screen with a new random letter.
+/// screen with a new random letter, at rest.
 /// </summary>
 public class MainMenuFallingText : MonoBehaviour {
 
@@ -60,6 +60,8 @@ public class MainMenuFallingText : MonoBehaviour {
         float setX = (float)Random.Range(-3, 3);
         float setZ = (float)Random.Range(-2, -6);
         this.transform.position = new Vector3(setX, setY, setZ);
+        // Each fall starts from rest, so the letters do not speed up from one fall to the next.
+        this.transform.GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 0f);
         this.transform.GetComponent<TextMesh>().text = theseLetters[Random.Range(0, theseLetters.Count)];
     }
 	

@@ -54,6 +54,8 @@ public class JobTests
 		Assert.True(Play.Until(() => lowest.position.y < -8, 5));
 		Host.Frame();
 		Assert.InRange(lowest.position.y, 5, 14);
+		// It starts its next fall from rest, not at the speed it reached.
+		Assert.InRange(lowest.GetComponent<Rigidbody>().velocity.y, -0.5f, 0);
 	}
 
 	[Fact]
