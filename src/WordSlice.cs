@@ -189,8 +189,9 @@ public class WordSlice : MonoBehaviour {
 
 				int i = Random.Range(0,comboText.Count);
 
-				// The text jumps back to its start position first, because a new tween may begin
-				// while the last one is still running.
+				// A new tween may begin while the last one is still running: that one is killed, so
+				// its OnComplete can't hide this text early, and the text jumps back to its start.
+				comboMultiplierText.GetComponent<RectTransform>().DOKill();
 				comboMultiplierText.GetComponent<RectTransform>().position = comboMTextPos;
 				comboMultiplierText.gameObject.SetActive (true);
 

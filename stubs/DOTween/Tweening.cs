@@ -1,6 +1,6 @@
 // A small working replacement for the DOTween plug-in (not DOTween's code), written from the calls
 // in src/: tweens of position, scale, rotation, alpha and colour that run over simulated time on
-// the UnityEngine stand-in and call OnComplete once.
+// the UnityEngine stand-in and call OnComplete once, unless they are killed first.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -22,7 +22,7 @@ namespace DG.Tweening
 
 	public class Tweener
 	{
-		readonly UnityEngine.Object target;
+		internal readonly UnityEngine.Object target;
 		readonly float duration;
 		readonly Func<Action<float>> begin;
 		Action<float> apply;
@@ -172,6 +172,12 @@ namespace DG.Tweening
 				return k => target.color = new Color(Tweener.Lerp(from.r, endValue.r, k), Tweener.Lerp(from.g, endValue.g, k), Tweener.Lerp(from.b, endValue.b, k), Tweener.Lerp(from.a, endValue.a, k));
 			});
 		}
+
+		// Stops the target's tweens where they are, without their OnComplete; how many it stopped.
+		public static int DOKill(this Component target)
+		{
+			return TweenDriver.Kill(target);
+		}
 	}
 
 	// Advances every tween each frame, from a hidden object kept across scene loads.
@@ -189,6 +195,11 @@ namespace DG.Tweening
 				driver = go.AddComponent<TweenDriver>();
 			}
 			tweens.Add(tween);
+		}
+
+		internal static int Kill(UnityEngine.Object target)
+		{
+			return tweens.RemoveAll(tween => tween.target == target);
 		}
 
 		void Update()
