@@ -434,7 +434,7 @@ public class SevenLetterWords : MonoBehaviour {
 		"BOOLEAN",
 		"BOOMBOX",
 		"BOOSTED",
-		"BOOTLED",
+		"BOOTLEG",
 		"BOOZING",
 		"BOREDOM",
 		"BOROUGH",
