@@ -186,7 +186,7 @@ public class ArcadeModeManager : MonoBehaviour {
 		{
 			// The start position is stored so HideWrongAnswerDisplay can put the text back after
 			// each drift animation.
-			wrongAnswerDisplayStartPos = (Vector2)wrongAnswerDisplay.GetComponent<RectTransform> ().position;
+			wrongAnswerDisplayStartPos = wrongAnswerDisplay.GetComponent<RectTransform> ().position;
 		}
 
 		// Intro tiles from both parents go into one list in order. Each character of the intro and
@@ -520,7 +520,7 @@ public class ArcadeModeManager : MonoBehaviour {
 			wrongAnswerDisplay.gameObject.SetActive (true);
 			// The text drifts up and to the right from wherever it currently sits.
 			// HideWrongAnswerDisplay then restores the stored start position.
-			wrongAnswerDisplay.GetComponent<RectTransform> ().DOMove ((Vector2)new Vector2(wrongAnswerDisplay.GetComponent<RectTransform> ().position.x + 5, wrongAnswerDisplay.GetComponent<RectTransform> ().position.y + 20), 2.25f).OnComplete(HideWrongAnswerDisplay);
+			wrongAnswerDisplay.GetComponent<RectTransform> ().DOMove (new Vector2(wrongAnswerDisplay.GetComponent<RectTransform> ().position.x + 5, wrongAnswerDisplay.GetComponent<RectTransform> ().position.y + 20), 2.25f).OnComplete(HideWrongAnswerDisplay);
 		}
 
 		StartCoroutine (ResetTheWord());
@@ -530,7 +530,7 @@ public class ArcadeModeManager : MonoBehaviour {
 	private void HideWrongAnswerDisplay()
 	{
 		wrongAnswerDisplay.gameObject.SetActive (false);
-		wrongAnswerDisplay.GetComponent<RectTransform> ().position = (Vector2)wrongAnswerDisplayStartPos;
+		wrongAnswerDisplay.GetComponent<RectTransform> ().position = wrongAnswerDisplayStartPos;
 	}
 
 	private IEnumerator ResetTheWord()

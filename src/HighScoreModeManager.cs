@@ -316,7 +316,7 @@ public class HighScoreModeManager : MonoBehaviour
 		// Prepare for slicing letters.
 		if(wordSlice != null && letterSliceParticle != null) {
 			for(int i = 0; i < totalCharactersToUse; i++) {
-				wordSlice.letterSliceEffect.Add(Instantiate(letterSliceParticle) as GameObject);
+				wordSlice.letterSliceEffect.Add(Instantiate(letterSliceParticle));
 			}
 		}
 		

@@ -165,14 +165,14 @@ public class LevelSelectManager : MonoBehaviour {
                 int levelToLoad = firstLevelInView + i;
                 if (i == noOfLevels)
                 {
-                    levels.Add(Instantiate(ninjaLevelGO.GetComponent<Image>()) as Image);
+                    levels.Add(Instantiate(ninjaLevelGO.GetComponent<Image>()));
                     levels[i].transform.SetParent(levelPanel.transform, false);
                     levels[i].transform.GetChild(0).GetComponent<Text>().text = levelToLoad.ToString();
                     levels[i].transform.GetChild(1).GetComponent<Text>().text = NINJALEVELS.ninjaLevels[playerNinjaLevelID - 1].ninjaLevelName;
                     levels[i].color = ninjaOrange;
                     break;
                 }
-                levels.Add(Instantiate(levelNumberGO.GetComponent<Image>()) as Image);
+                levels.Add(Instantiate(levelNumberGO.GetComponent<Image>()));
                 levels[i].transform.SetParent(levelPanel.transform, false);
                 levels[i].transform.GetChild(0).GetComponent<Text>().text = levelToLoad.ToString();
                 if (levelToLoad == currentLevel)
@@ -192,7 +192,7 @@ public class LevelSelectManager : MonoBehaviour {
                 // that reaches the colouring below. The last tile breaks out before it.
                 if (i < (noOfLevels))
                 {
-                    levelSeperators.Add(Instantiate(levelNumberSeperatorGO.GetComponent<Image>()) as Image);
+                    levelSeperators.Add(Instantiate(levelNumberSeperatorGO.GetComponent<Image>()));
                     levelSeperators[i].transform.SetParent(levelPanel.transform, false);
                 }
                 if (levelToLoad < currentLevel)
@@ -241,7 +241,7 @@ public class LevelSelectManager : MonoBehaviour {
                 // The 25th tile is a ninja tile with its name child hidden.
                 if(i == levelsToPest - 1)
                 {
-                    levels.Add(Instantiate(ninjaLevelGO.GetComponent<Image>()) as Image);
+                    levels.Add(Instantiate(ninjaLevelGO.GetComponent<Image>()));
                     levels[i].transform.SetParent(levelPanel.transform, false);
                     levels[i].transform.GetChild(0).GetComponent<Text>().text = noOfLevels.ToString();
                     levels[i].transform.GetChild(1).gameObject.SetActive(false);
@@ -254,7 +254,7 @@ public class LevelSelectManager : MonoBehaviour {
                     }
                     break;
                 }
-                levels.Add(Instantiate(levelNumberGO.GetComponent<Image>()) as Image);
+                levels.Add(Instantiate(levelNumberGO.GetComponent<Image>()));
                 levels[i].transform.SetParent(levelPanel.transform, false);
                 levels[i].transform.GetChild(0).GetComponent<Text>().text = noOfLevels.ToString();
                 if (noOfLevels == currentLevel)
@@ -273,7 +273,7 @@ public class LevelSelectManager : MonoBehaviour {
 
                 if (i < (levelsToPest - 1))
                 {
-                    levelSeperators.Add(Instantiate(levelNumberSeperatorGO.GetComponent<Image>()) as Image);
+                    levelSeperators.Add(Instantiate(levelNumberSeperatorGO.GetComponent<Image>()));
                     levelSeperators[i].transform.SetParent(levelPanel.transform, false);
                 
                     if (noOfLevels < currentLevel)

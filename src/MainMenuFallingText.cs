@@ -56,9 +56,9 @@ public class MainMenuFallingText : MonoBehaviour {
     void ResetLetterPosition()
     {
         // These are integer ranges, so Y is a whole number from 7 to 14 and X from -3 to 2.
-        float setY = (float)Random.Range(7, 15);
-        float setX = (float)Random.Range(-3, 3);
-        float setZ = (float)Random.Range(-2, -6);
+        float setY = Random.Range(7, 15);
+        float setX = Random.Range(-3, 3);
+        float setZ = Random.Range(-2, -6);
         this.transform.position = new Vector3(setX, setY, setZ);
         // Each fall starts from rest, so the letters do not speed up from one fall to the next.
         this.transform.GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 0f);

@@ -164,8 +164,7 @@ public class SurvivalModeManager : MonoBehaviour
         {
             for (int i = 0; i < totalLives; i++)
             {
-                GameObject tmp = Instantiate(lifeCounters.gameObject);
-                amountOfLives.Add(tmp.GetComponent<Image>());
+                amountOfLives.Add(Instantiate(lifeCounters).GetComponent<Image>());
                 // Tiles past the current life count are drawn at 25% alpha. With 3 of 5 lives,
                 // tiles 3 and 4 start faded.
                 if (i > myLives - 1)
