@@ -236,7 +236,7 @@ public class HighScoreModeManager : MonoBehaviour
 			timer -= Time.deltaTime;
 			// For example, a timer of 125.4 gives 2 minutes and 5.4 seconds, which shows as
 			// "2:05".
-			float minuets = Mathf.Floor((timer / 60));
+			float minuets = Mathf.Floor(timer / 60);
 			float seconds = timer % 60;
 			// The {1:00} format rounds, so 59.6 would print as "60". Clamping keeps the shown
 			// seconds at 59 or less.

@@ -76,54 +76,48 @@ public class HintManager : MonoBehaviour {
                 }
             } else if (myHighScoreModeManager != null)
             {
-                if (myHighScoreModeManager != null)
+                foreach (GameObject iter in myHighScoreModeManager.wordUI)
                 {
-                    foreach (GameObject iter in myHighScoreModeManager.wordUI)
+                    if (!iter.activeInHierarchy)
                     {
-                        if (!iter.activeInHierarchy)
+                        break;
+                    }
+                    if (iter.activeInHierarchy && iter.transform.GetChild(0).gameObject != null && !iter.transform.GetChild(0).gameObject.activeInHierarchy)
+                    {
+                        Text thisText = iter.transform.GetChild(0).gameObject.GetComponent<Text>();
+                        thisText.color = letterHighlightColor;
+                        thisText.gameObject.SetActive(true);
+                        thisText.DOFade(1f, 0.5f);
+                        PlayerPrefs.SetInt("Hints", (PlayerPrefs.GetInt("Hints") - 1));
+                        if (hintButtonText != null)
                         {
-                            break;
+                            hintButtonText.text = "Hints(" + PlayerPrefs.GetInt("Hints") + ")";
                         }
-                        if (iter.activeInHierarchy && iter.transform.GetChild(0).gameObject != null && !iter.transform.GetChild(0).gameObject.activeInHierarchy)
-                        {
-                            Text thisText = iter.transform.GetChild(0).gameObject.GetComponent<Text>();
-                            thisText.color = letterHighlightColor;
-                            thisText.gameObject.SetActive(true);
-                            thisText.DOFade(1f, 0.5f);
-                            PlayerPrefs.SetInt("Hints", (PlayerPrefs.GetInt("Hints") - 1));
-                            if (hintButtonText != null)
-                            {
-                                hintButtonText.text = "Hints(" + PlayerPrefs.GetInt("Hints") + ")";
-                            }
 
-                            break;
-                        }
+                        break;
                     }
                 }
             } else if (mySurvivalModeManager != null)
             {
-                if (mySurvivalModeManager != null && mySurvivalModeManager != null)
+                foreach (GameObject iter in mySurvivalModeManager.wordUI)
                 {
-                    foreach (GameObject iter in mySurvivalModeManager.wordUI)
+                    if (!iter.activeInHierarchy)
                     {
-                        if (!iter.activeInHierarchy)
+                        break;
+                    }
+                    if (iter.activeInHierarchy && iter.transform.GetChild(0).gameObject != null && !iter.transform.GetChild(0).gameObject.activeInHierarchy)
+                    {
+                        Text thisText = iter.transform.GetChild(0).gameObject.GetComponent<Text>();
+                        thisText.color = letterHighlightColor;
+                        thisText.gameObject.SetActive(true);
+                        thisText.DOFade(1f, 0.5f);
+                        PlayerPrefs.SetInt("Hints", (PlayerPrefs.GetInt("Hints") - 1));
+                        if (hintButtonText != null)
                         {
-                            break;
+                            hintButtonText.text = "Hints(" + PlayerPrefs.GetInt("Hints") + ")";
                         }
-                        if (iter.activeInHierarchy && iter.transform.GetChild(0).gameObject != null && !iter.transform.GetChild(0).gameObject.activeInHierarchy)
-                        {
-                            Text thisText = iter.transform.GetChild(0).gameObject.GetComponent<Text>();
-                            thisText.color = letterHighlightColor;
-                            thisText.gameObject.SetActive(true);
-                            thisText.DOFade(1f, 0.5f);
-                            PlayerPrefs.SetInt("Hints", (PlayerPrefs.GetInt("Hints") - 1));
-                            if (hintButtonText != null)
-                            {
-                                hintButtonText.text = "Hints(" + PlayerPrefs.GetInt("Hints") + ")";
-                            }
 
-                            break;
-                        }
+                        break;
                     }
                 }
             }

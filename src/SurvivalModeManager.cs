@@ -429,9 +429,9 @@ public class SurvivalModeManager : MonoBehaviour
 
         // liveMultiplier advances even when lives are already full. In that case no life is added,
         // but the popup still shows.
-        if (currentWordIndex == (liveMultiplier))
+        if (currentWordIndex == liveMultiplier)
         {
-            liveMultiplier = liveMultiplier + (whenToRewardLives);
+            liveMultiplier = liveMultiplier + whenToRewardLives;
             if (myLives < totalLives)
             {
                 myLives++;
@@ -443,7 +443,7 @@ public class SurvivalModeManager : MonoBehaviour
                 plusScoreDisplay.text = "+ Extra Life!";
                 plusScoreDisplay.color = letterTileHighlighted;
                 plusScoreDisplay.gameObject.SetActive(true);
-                plusScoreDisplay.GetComponent<RectTransform>().DOMove(new Vector2(plusScoreDisplay.GetComponent<RectTransform>().position.x + (5), plusScoreDisplay.GetComponent<RectTransform>().position.y + (20)), 2f, false).OnComplete(HidePlusScoreDisplay);
+                plusScoreDisplay.GetComponent<RectTransform>().DOMove(new Vector2(plusScoreDisplay.GetComponent<RectTransform>().position.x + 5, plusScoreDisplay.GetComponent<RectTransform>().position.y + 20), 2f, false).OnComplete(HidePlusScoreDisplay);
             }
         }
 
@@ -491,7 +491,7 @@ public class SurvivalModeManager : MonoBehaviour
             plusScoreDisplay.text = "Wrong Answer\n - " + currentWord;
             plusScoreDisplay.color = wrongAnswerColor;
             plusScoreDisplay.gameObject.SetActive(true);
-            plusScoreDisplay.GetComponent<RectTransform>().DOMove(new Vector2(plusScoreDisplay.GetComponent<RectTransform>().position.x + (5), plusScoreDisplay.GetComponent<RectTransform>().position.y + (20)), 2.25f, false).OnComplete(HidePlusScoreDisplay);
+            plusScoreDisplay.GetComponent<RectTransform>().DOMove(new Vector2(plusScoreDisplay.GetComponent<RectTransform>().position.x + 5, plusScoreDisplay.GetComponent<RectTransform>().position.y + 20), 2.25f, false).OnComplete(HidePlusScoreDisplay);
         }
 
         // Dims the last lit tile before the decrement. This needs myLives >= 1.
