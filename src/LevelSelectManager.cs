@@ -221,32 +221,32 @@ public class LevelSelectManager : MonoBehaviour {
 
             // Past the top tier, levels are shown in blocks of 25 starting at
             // ninjaLevels[0].levelID + 1.
-            int levelsToPest = 25;
-            int noOfLevels = NINJALEVELS.ninjaLevels[0].levelID + 1;
+            int levelsPerBlock = 25;
+            int levelNumber = NINJALEVELS.ninjaLevels[0].levelID + 1;
             int currentLevelIndex = 0;
             // Finds the block start. With levelID 100 and currentLevel 130, the loop stops at 151,
             // and taking away 25 gives 126, so tiles 126 to 150 are shown.
             while(true)
             {
-                noOfLevels += levelsToPest;
-                if(noOfLevels > currentLevel)
+                levelNumber += levelsPerBlock;
+                if(levelNumber > currentLevel)
                 {
                     
                     break;
                 }
             }
-            noOfLevels -= levelsToPest;
-            for (int i = 0; i < levelsToPest; i++)
+            levelNumber -= levelsPerBlock;
+            for (int i = 0; i < levelsPerBlock; i++)
             {
                 // The 25th tile is a ninja tile with its name child hidden.
-                if(i == levelsToPest - 1)
+                if(i == levelsPerBlock - 1)
                 {
                     levels.Add(Instantiate(ninjaLevelGO.GetComponent<Image>()));
                     levels[i].transform.SetParent(levelPanel.transform, false);
-                    levels[i].transform.GetChild(0).GetComponent<Text>().text = noOfLevels.ToString();
+                    levels[i].transform.GetChild(0).GetComponent<Text>().text = levelNumber.ToString();
                     levels[i].transform.GetChild(1).gameObject.SetActive(false);
                     levels[i].color = ninjaOrange;
-                    if(noOfLevels == currentLevel)
+                    if(levelNumber == currentLevel)
                     {
                         // currentLevelIndex stays 0 if the current level is not in the block, for
                         // example when it lies below the block start.
@@ -256,13 +256,13 @@ public class LevelSelectManager : MonoBehaviour {
                 }
                 levels.Add(Instantiate(levelNumberGO.GetComponent<Image>()));
                 levels[i].transform.SetParent(levelPanel.transform, false);
-                levels[i].transform.GetChild(0).GetComponent<Text>().text = noOfLevels.ToString();
-                if (noOfLevels == currentLevel)
+                levels[i].transform.GetChild(0).GetComponent<Text>().text = levelNumber.ToString();
+                if (levelNumber == currentLevel)
                 {
                     levels[i].color = ninjaOrange;
                     currentLevelIndex = i;
                 }
-                else if (noOfLevels < currentLevel)
+                else if (levelNumber < currentLevel)
                 {
                     levels[i].color = ninjaBlue;
                 }
@@ -271,12 +271,12 @@ public class LevelSelectManager : MonoBehaviour {
                     levels[i].color = fadedBlue;
                 }
 
-                if (i < (levelsToPest - 1))
+                if (i < (levelsPerBlock - 1))
                 {
                     levelSeperators.Add(Instantiate(levelNumberSeperatorGO.GetComponent<Image>()));
                     levelSeperators[i].transform.SetParent(levelPanel.transform, false);
                 
-                    if (noOfLevels < currentLevel)
+                    if (levelNumber < currentLevel)
                     {
                         levelSeperators[i].color = ninjaBlue;
                     }
@@ -285,7 +285,7 @@ public class LevelSelectManager : MonoBehaviour {
                         levelSeperators[i].color = fadedBlue;
                     }
                 }
-                noOfLevels++;
+                levelNumber++;
 
             }
 
@@ -348,10 +348,10 @@ public class LevelSelectManager : MonoBehaviour {
      * */
     public void PlayLevelButton()
     {
-        int setButtonID1 = 1;
+        int buttonId = 1;
         if(fadeInOut != null)
         {
-            FadeOutCamera(setButtonID1);
+            FadeOutCamera(buttonId);
             
         } else
         {
@@ -363,10 +363,10 @@ public class LevelSelectManager : MonoBehaviour {
      * */
     public void BackButton()
     {
-        int setButtonID0 = 0;
+        int buttonId = 0;
         if (fadeInOut != null)
         {
-            FadeOutCamera(setButtonID0);
+            FadeOutCamera(buttonId);
         }
         else
         {
