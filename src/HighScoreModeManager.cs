@@ -79,9 +79,9 @@ public class HighScoreModeManager : MonoBehaviour
 	public Text plusScoreDisplay;
 	
 	/// <summary>
-	/// Offscreen position before the wrong answer display.
+	/// Start position of the plus score display.
 	/// </summary>
-	Vector2 wrongAnswerDisplayStartPos;
+	Vector2 plusScoreDisplayStartPos;
 
 	/// <summary>
 	/// The correct word effect.
@@ -334,7 +334,7 @@ public class HighScoreModeManager : MonoBehaviour
 			// This records the popup's resting position. Each popup tween moves from wherever the
 			// text currently is, so HidePlusScoreDisplay puts it back here, or it would creep
 			// further up after every word.
-			wrongAnswerDisplayStartPos = plusScoreDisplay.GetComponent<RectTransform>().position;
+			plusScoreDisplayStartPos = plusScoreDisplay.GetComponent<RectTransform>().position;
 		}
 		
 		//Get the intro/outro pieces all ready to go.
@@ -678,7 +678,7 @@ public class HighScoreModeManager : MonoBehaviour
 	/// </summary>
 	void HidePlusScoreDisplay() {
 		plusScoreDisplay.gameObject.SetActive(false);
-		plusScoreDisplay.GetComponent<RectTransform>().position = wrongAnswerDisplayStartPos;
+		plusScoreDisplay.GetComponent<RectTransform>().position = plusScoreDisplayStartPos;
 	}
 	
 	/// <summary>

@@ -31,7 +31,7 @@ public class SurvivalModeManager : MonoBehaviour
     public GameObject letterSliceParticle;
 
     public Text plusScoreDisplay;
-    Vector2 wrongAnswerDisplayStartPos;
+    Vector2 plusScoreDisplayStartPos;
 
     public GameObject correctWordEffect;
 
@@ -139,7 +139,7 @@ public class SurvivalModeManager : MonoBehaviour
         if (plusScoreDisplay != null)
         {
             // Stored so that HidePlusScoreDisplay can put the popup back after each upward drift.
-            wrongAnswerDisplayStartPos = plusScoreDisplay.GetComponent<RectTransform>().position;
+            plusScoreDisplayStartPos = plusScoreDisplay.GetComponent<RectTransform>().position;
         }
 
         // Intro tiles are added first and the number/finish tiles after them. List index i shows
@@ -277,17 +277,17 @@ public class SurvivalModeManager : MonoBehaviour
     private void CreateTheWord()
     {
         //Pick a random word to use
-        int randomWordID = Random.Range(2, NINJALEVELS.theDictionary.Count - 2);
-        int randomListID = Random.Range(0, NINJALEVELS.theDictionary[randomWordID].Length);
-        currentWord = NINJALEVELS.theDictionary[randomWordID][randomListID];
+        int randomListID = Random.Range(2, NINJALEVELS.theDictionary.Count - 2);
+        int randomWordID = Random.Range(0, NINJALEVELS.theDictionary[randomListID].Length);
+        currentWord = NINJALEVELS.theDictionary[randomListID][randomWordID];
 
         // Retries until the word fits the tiles. The dictionary must hold at least one word no
         // longer than totalCharactersToUse.
         while (currentWord.Length > totalCharactersToUse)
         {
-            randomWordID = Random.Range(0, NINJALEVELS.theDictionary.Count);
-            randomListID = Random.Range(0, NINJALEVELS.theDictionary[randomWordID].Length);
-            currentWord = NINJALEVELS.theDictionary[randomWordID][randomListID];
+            randomListID = Random.Range(0, NINJALEVELS.theDictionary.Count);
+            randomWordID = Random.Range(0, NINJALEVELS.theDictionary[randomListID].Length);
+            currentWord = NINJALEVELS.theDictionary[randomListID][randomWordID];
         }
         string[] wordAsArray = new string[currentWord.Length];
 
@@ -508,7 +508,7 @@ public class SurvivalModeManager : MonoBehaviour
     private void HidePlusScoreDisplay()
     {
         plusScoreDisplay.gameObject.SetActive(false);
-        plusScoreDisplay.GetComponent<RectTransform>().position = wrongAnswerDisplayStartPos;
+        plusScoreDisplay.GetComponent<RectTransform>().position = plusScoreDisplayStartPos;
     }
 
     private IEnumerator ResetTheWord()
