@@ -314,11 +314,11 @@ public class ArcadeModeManager : MonoBehaviour {
 		// dictionaries holds a word of totalCharactersToUse letters or fewer.
 		while (currentWord.Length > totalCharactersToUse)
 		{
-			int randomDictionary2 = Random.Range (0, NINJALEVELS.ninjaLevels [playerNinjaLevelID].dictionaryID.Length);
-			int getDictionary2 = NINJALEVELS.ninjaLevels [playerNinjaLevelID].dictionaryID [randomDictionary2];
+			randomDictionary = Random.Range (0, NINJALEVELS.ninjaLevels [playerNinjaLevelID].dictionaryID.Length);
+			getDictionary = NINJALEVELS.ninjaLevels [playerNinjaLevelID].dictionaryID [randomDictionary];
 
-			int randomWord2 = Random.Range (0, NINJALEVELS.theDictionary [getDictionary2].Length);
-			currentWord =  NINJALEVELS.theDictionary [getDictionary2] [randomWord2];
+			randomWord = Random.Range (0, NINJALEVELS.theDictionary [getDictionary].Length);
+			currentWord =  NINJALEVELS.theDictionary [getDictionary] [randomWord];
 		}			
 
 
